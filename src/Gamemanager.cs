@@ -224,7 +224,7 @@ public class Gamemanager : MonoBehaviour
 	}
 	void Update ()
 	{
-		if (PlayerPrefs.GetInt ("GameMode", 0) == 2) {
+		if (PlayerPrefs.GetInt ("GameMode", 0) == 2 && collisionlvlcomplete.levelcompltebool==false) {
 			// Time.deltaTime is scaled, so the countdown slows whenever timeScale is lowered.
 			timermain -= Time.deltaTime;
 		}

@@ -165,6 +165,8 @@ public class GameTests
 		Assert.Contains("[levelone] speed 1E-05, volume 1\nshown: Gamemanager, car1, positionplayer, failpanel,", failed);
 		Assert.Contains("timermaintext: 166:39\n", failed);
 		Assert.Equal(1, Count(crossed + failed, "levelfailed"));
+		Play("onrestart", "finish");
+		Assert.Contains("timermaintext: 00:14\n", Play("wait 40"));
 	}
 
 	[Fact]
