@@ -18,7 +18,7 @@ public class carshowroom : MonoBehaviour {
 	public GameObject buybtn;
 	public GameObject isloading;
 	public Text score;
-	float temp;
+	float highScores;
 	// Use this for initialization
 	void Awake () {
 		instance=this;
@@ -29,7 +29,7 @@ public class carshowroom : MonoBehaviour {
 		carindex = 0;
 		// Read once; Update shows this cached value, so a high score saved later appears only
 		// after the scene reloads.
-		temp = PlayerPrefs.GetFloat ("highscores", 0);
+		highScores = PlayerPrefs.GetFloat ("highscores", 0);
 		lockbtn.SetActive (false);
 		buybtn.SetActive (false);
 		Carinfo ();
@@ -178,6 +178,6 @@ public class carshowroom : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// "f0" shows no decimals, e.g. 2000.4 displays as "2000".
-		score.text = temp.ToString ("f0");
+		score.text = highScores.ToString ("f0");
 	}
 }
